@@ -1,0 +1,90 @@
+using UnityEngine;
+
+/// <summary>
+/// Room 23 controller, with the same load, move-button and tap-routing shape as the other rooms.
+/// </summary>
+public class place23 : MonoBehaviour
+{
+    // 部屋の番号
+    public int placeNo = 0;
+
+    // 部屋に表示するオブジェクト
+    public GameObject placeObjects = null;
+
+    // 部屋の背景をスプライトリソースから取得するための変数
+    private Sprite roombg;
+
+    // Canvasの背景
+    public GameObject background = null;
+
+    // タップエリア
+    public GameObject[] tapAreas;
+
+    // 移動ボタン
+    public GameObject leftMovePlaceNo = null, centerMovePlaceNo = null, rightMovePlaceNo = null;
+    
+    // ゲームシーンの初期設定で部屋を非表示に
+    public void InitialSetup()
+    {
+        placeObjects.SetActive(false);
+    }
+
+    // 部屋へ移動
+    public void StartPlace()
+    {
+        roombg = Resources.Load<Sprite>("roomBG/place23/place23");
+        background.GetComponent<SpriteRenderer>().sprite = roombg;
+        
+        
+        placeObjects.SetActive(true);
+        //移動ボタン変更
+        GameObject.Find("MoveBtn").GetComponent<MoveBtnController>().SetLeftMovePlaceNo(leftMovePlaceNo);
+        GameObject.Find("MoveBtn").GetComponent<MoveBtnController>().SetCenterMovePlaceNo(centerMovePlaceNo);
+        GameObject.Find("MoveBtn").GetComponent<MoveBtnController>().SetRightMovePlaceNo(rightMovePlaceNo);
+    }
+
+
+    public void EndPlace()
+    {
+        placeObjects.SetActive(false);
+
+        background.GetComponent<SpriteRenderer>().sprite = null;
+        // Unload only after the renderer is cleared, so nothing still references the sprite.
+        Resources.UnloadAsset(roombg);
+        Resources.UnloadUnusedAssets();
+    }
+
+    // ギミック
+    public void doGimmick(GameObject _obj)
+    {
+        //タッチしたオブジェクトとタップエリアの配列番号を紐づけ
+        int eventNo = -1;
+        for (int i = 0; i < tapAreas.Length; i++)
+        {
+            // Names must be unique among tap areas; the last match overrides earlier ones.
+            if (tapAreas[i].name == _obj.name)
+            {
+                eventNo = i;
+            }
+
+        }
+
+
+        // -1 from an unmatched tap falls through every case and is ignored.
+        switch (eventNo)
+        {
+
+            case 0:
+                //①
+                gimmick1();
+                break;
+
+        }
+    }
+
+    //①
+    void gimmick1()
+    {
+    }
+
+}
