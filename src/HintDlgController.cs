@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using ChartboostSDK;
 
 /// <summary>
 /// Chooses which hint dialog to show from saved puzzle flags and records how far the player has
@@ -18,7 +19,14 @@ public class HintDlgController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		// The events are static and outlive the scene, so OnDestroy removes the handlers.
+		Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
+		Chartboost.didFailToLoadRewardedVideo += didFailToLoadRewardedVideo;
+	}
+
+	void OnDestroy () {
+		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
+		Chartboost.didFailToLoadRewardedVideo -= didFailToLoadRewardedVideo;
 	}
     public void showHintDlg()
     {
@@ -154,5 +162,20 @@ public class HintDlgController : MonoBehaviour {
 
     public void showChartboostAd()
     {
+        Chartboost.showRewardedVideo(CBLocation.Default);
+    }
+
+    //動画を見終わったら、ヒントを進めてBGMを戻し、ヒントを表示
+    void didCompleteRewardedVideo(CBLocation _location, int _reward)
+    {
+        updateHintStatus();
+        SoundController.Instance.PlayBGM(GamesceneController.bgmName);
+        showHintDlg();
+    }
+
+    //動画の読み込みに失敗
+    void didFailToLoadRewardedVideo(CBLocation _location, CBImpressionError _error)
+    {
+        hintDlg1.openDlg1(langNo, -1);
     }
 }
