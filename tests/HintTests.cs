@@ -1,4 +1,3 @@
-using System.Globalization;
 using ChartboostSDK;
 using Xunit;
 
@@ -25,18 +24,9 @@ public class HintTests
     [Fact]
     public void HintsAreJapaneseUnderJa()
     {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        try
-        {
-            CultureInfo.CurrentCulture = new CultureInfo("ja-JP");
-            string output = Play.Run(Play.NewGame + "click hintBtn\nshow\nclick hint1WatchBtn\nclick hint2WatchBtn\nshow");
-            Assert.Contains("hint1Text \"ヒントを入手しますか？\"\nhint1WatchBtn hintDlgBtn \"見る\" button\nhint1NoBtn hintDlgBtn \"やめておく\" button\n", output);
-            Assert.Contains("hint2AnswerText \"端末に、4273を入力。\"\nhint2CloseBtn hintDlgBtn \"閉じる\" button\n", output);
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
-        }
+        string output = Play.InCulture("ja-JP", () => Play.Run(Play.NewGame + "click hintBtn\nshow\nclick hint1WatchBtn\nclick hint2WatchBtn\nshow"));
+        Assert.Contains("hint1Text \"ヒントを入手しますか？\"\nhint1WatchBtn hintDlgBtn \"見る\" button\nhint1NoBtn hintDlgBtn \"やめておく\" button\n", output);
+        Assert.Contains("hint2AnswerText \"端末に、4273を入力。\"\nhint2CloseBtn hintDlgBtn \"閉じる\" button\n", output);
     }
 
     [Fact]

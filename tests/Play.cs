@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -46,6 +47,21 @@ public static class Play
             Console.SetOut(console);
         }
         return output.ToString();
+    }
+
+    // Runs under another culture, as on a machine set to it.
+    public static string InCulture(string _name, Func<string> _run)
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(_name);
+        try
+        {
+            return _run();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     // What the last show printed.

@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -19,23 +18,13 @@ public class TitleTests
     [Fact]
     public void NewGameDialogReadsJapaneseUnderJaAndEnglishOtherwise()
     {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        try
-        {
-            CultureInfo.CurrentCulture = new CultureInfo("ja-JP");
-            string ja = Play.Run("click newGameBtn\nshow");
-            Assert.Contains("ngDlgText \"データを初期化して\\n最初から始めますか？\"", ja);
-            Assert.Contains("ngYesBtn hintDlgBtn \"はい\" button", ja);
-            Assert.Contains("ngNoBtn hintDlgBtn \"いいえ\" button", ja);
-            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
-            string other = Play.Run("click newGameBtn\nshow");
-            Assert.Contains("ngDlgText \"Delete save data and\\nplay new game?\"", other);
-            Assert.Contains("ngNoBtn hintDlgBtn \"No\" button", other);
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
-        }
+        string ja = Play.InCulture("ja-JP", () => Play.Run("click newGameBtn\nshow"));
+        string other = Play.InCulture("fr-FR", () => Play.Run("click newGameBtn\nshow"));
+        Assert.Contains("ngDlgText \"データを初期化して\\n最初から始めますか？\"", ja);
+        Assert.Contains("ngYesBtn hintDlgBtn \"はい\" button", ja);
+        Assert.Contains("ngNoBtn hintDlgBtn \"いいえ\" button", ja);
+        Assert.Contains("ngDlgText \"Delete save data and\\nplay new game?\"", other);
+        Assert.Contains("ngNoBtn hintDlgBtn \"No\" button", other);
     }
 
     [Fact]
