@@ -17,7 +17,6 @@ namespace ChartboostSDK
 
     public enum CBImpressionError
     {
-        Internal,
         NoAdFound
     }
 

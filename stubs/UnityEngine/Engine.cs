@@ -45,13 +45,12 @@ namespace UnityEngine
         internal static void Activated(GameObject _obj)
         {
             if (loading) return;
-            foreach (MonoBehaviour mb in Behaviours(o => o.activeInHierarchy && IsUnder(o, _obj))) Awake(mb);
+            foreach (MonoBehaviour mb in Behaviours(o => o.activeInHierarchy && SelfAndParents(o).Contains(_obj))) Awake(mb);
         }
 
-        private static bool IsUnder(GameObject _obj, GameObject _root)
+        private static IEnumerable<GameObject> SelfAndParents(GameObject _obj)
         {
-            for (GameObject o = _obj; o != null; o = o.parent) { if (o == _root) return true; }
-            return false;
+            for (GameObject o = _obj; o != null; o = o.parent) yield return o;
         }
 
         internal static void StopCoroutinesOfInactive()
@@ -94,9 +93,8 @@ namespace UnityEngine
             }
             foreach (Coroutine co in coroutines.ToList())
             {
-                if (coroutines.Contains(co) && co.resumeAt < Time.time && co.owner.gameObject.activeInHierarchy) Resume(co);
+                if (coroutines.Contains(co) && co.resumeAt < Time.time) Resume(co);
             }
-            StopCoroutinesOfInactive();
             if (SceneManager.pending != null) Load();
         }
 
@@ -104,7 +102,7 @@ namespace UnityEngine
         {
             string scene = SceneManager.pending;
             SceneManager.pending = null;
-            Destroy(o => !o.keepOnLoad && !IsKept(o));
+            Destroy(o => !SelfAndParents(o).Any(p => p.keepOnLoad));
             Console.WriteLine("scene " + scene);
             loading = true;
             SceneManager.builders[scene]();
@@ -112,12 +110,6 @@ namespace UnityEngine
             SceneManager.current = scene;
             foreach (MonoBehaviour mb in Behaviours(o => o.activeInHierarchy)) Awake(mb);
             RunStarts();
-        }
-
-        private static bool IsKept(GameObject _obj)
-        {
-            for (GameObject o = _obj; o != null; o = o.parent) { if (o.keepOnLoad) return true; }
-            return false;
         }
 
         private static void Destroy(Func<GameObject, bool> _which)
@@ -137,7 +129,6 @@ namespace UnityEngine
         public static void Reset()
         {
             Destroy(o => true);
-            coroutines.Clear();
             SceneManager.pending = null;
             SceneManager.current = null;
             Time.time = 0;

@@ -22,7 +22,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object a) { return a != null; }
         public override bool Equals(object other) { return other is Object o ? this == o : false; }
         public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -47,9 +46,8 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal readonly List<GameObject> children = new List<GameObject>();
         internal bool keepOnLoad;
-        private GameObject parentObj;
+        internal GameObject parent;
         private bool active = true;
         public Transform transform;
 
@@ -57,14 +55,11 @@ namespace UnityEngine
         {
             name = _name;
             transform = AddComponent<Transform>();
-            parentObj = _parent;
-            if (_parent != null) _parent.children.Add(this);
+            parent = _parent;
             Engine.objects.Add(this);
         }
 
-        public GameObject parent { get { return parentObj; } }
-        public bool activeSelf { get { return active; } }
-        public bool activeInHierarchy { get { return !destroyed && active && (parentObj == null || parentObj.activeInHierarchy); } }
+        public bool activeInHierarchy { get { return !destroyed && active && (parent == null || parent.activeInHierarchy); } }
 
         public void SetActive(bool value)
         {

@@ -114,7 +114,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public static class Mathf
