@@ -58,11 +58,10 @@ public class RuleTests
     [Fact]
     public void ATapBehindTheKeypadDoesNothingAndItsArrowsAreDisabled()
     {
-        string output = Play.Run(Play.NewGame + Keypad0 + "click MoveBtnCenter\nclick numCloseBtn\nclick MoveBtnCenter\nclick place0Tap1\nshow");
-        Assert.Contains("> click MoveBtnCenter\ncannot click MoveBtnCenter\n> click numCloseBtn\n> click MoveBtnCenter\n> click place0Tap1\n", output);
-        Assert.Contains("itemBox0 item1 button\n", Play.LastShow(output));
-        Play.Run(Play.NewGame + "click hintBtn\nclick place0Tap1");
-        Assert.Equal(0, Play.Flag(29));
+        string output = Play.Run(Play.NewGame + Keypad0 + "click numBtn4\nclick place4Tap0\nclick MoveBtnCenter\nshow\nclick numCloseBtn\nclick MoveBtnCenter\nshow");
+        Assert.Contains("> click MoveBtnCenter\ncannot click MoveBtnCenter\n", output);
+        Assert.Contains("numDisp0 numpadNumDisp4\n", output);
+        Assert.Contains("background place0\n", Play.LastShow(output));
     }
 
     [Fact]
