@@ -109,10 +109,12 @@ public static class Host
         Console.WriteLine("scene " + SceneManager.current);
         foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy))
         {
-            Sprite sprite = o.GetComponent<Image>()?.sprite ?? o.GetComponent<SpriteRenderer>()?.sprite;
+            Image image = o.GetComponent<Image>();
+            SpriteRenderer renderer = o.GetComponent<SpriteRenderer>();
             Text text = o.GetComponent<Text>();
             Button button = o.GetComponent<Button>();
-            if (o.GetComponent<Image>() == null && o.GetComponent<SpriteRenderer>() == null && text == null && button == null) continue;
+            if (image == null && renderer == null && text == null && button == null) continue;
+            Sprite sprite = image != null ? image.sprite : renderer?.sprite;
             Console.WriteLine(o.name
                 + (sprite != null ? " " + sprite.name : "")
                 + (text != null ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
