@@ -46,6 +46,7 @@ public class SEController : MonoBehaviour {
 		obj.GetComponent<SEController>().currentTime = 0;
 		obj.GetComponent<SEController>().delayTime = _delayTime;
 		obj.GetComponent<SEController>().FadeStart = true;
+		obj.GetComponent<SEController>().FadeInStart = false;
 		obj.GetComponent<SEController>().SEsource.loop = false;
 		obj.GetComponent<SEController>().SEsource.volume = 1;
 	}
@@ -81,6 +82,7 @@ public class SEController : MonoBehaviour {
 		obj.GetComponent<SEController>().currentTime = 0;
 		obj.GetComponent<SEController>().delayTime = _delayTime;
 		obj.GetComponent<SEController>().FadeInStart = true;
+		obj.GetComponent<SEController>().FadeStart = false;
 		obj.GetComponent<SEController>().SEsource.loop = false;
 		// Starts audible at 0 and Update raises it to 1 over _fadeTime; the clip is not looped, so
 		// a short clip can end before the fade completes.
@@ -149,8 +151,7 @@ public class SEController : MonoBehaviour {
 			}
 		}
 
-		// Fade-in shares currentTime and delayTime with fade-out, so starting one while the other
-		// runs makes both use the same timer.
+		// Fade-in shares currentTime and delayTime with fade-out, so starting one stops the other.
 		if (FadeInStart)
 		{
 			if (delayTime > 0)

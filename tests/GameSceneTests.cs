@@ -128,6 +128,13 @@ public class GameSceneTests
         Assert.Equal(0.7f, source.volume);
         Play.Then("send SEController SEend");
         Assert.Null(source.clip);
+        // A fade started while the other runs takes the channel over.
+        Play.Then("send SEController FadeOutSE correct2 1\nwait 0.5\nsend SEController FadeInSE cancel2 1\nwait 1.2");
+        Assert.Equal("cancel2", source.clip.name);
+        Assert.Equal(1f, source.volume);
+        Play.Then("send SEController FadeInSE switch1 2\nwait 0.5\nsend SEController FadeOutSE correct2 1\nwait 0.5");
+        Assert.Equal("correct2", source.clip.name);
+        Assert.InRange(source.volume, 0.4f, 0.6f);
     }
 
     [Fact]
