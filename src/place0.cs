@@ -84,7 +84,7 @@ public delegate void OnFinished();
 
 		if(destroyOnFinished){
 			//終了時の処理//
-			onFinished += () =>{
+			onFinished = () =>{
 
                 // Setting flag 51 to 2 means later visits show the end state directly and never
                 // replay the animation.

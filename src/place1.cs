@@ -86,7 +86,7 @@ public delegate void OnFinished();
 
 		if(destroyOnFinished){
 			//終了時の処理//
-			onFinished += () =>{
+			onFinished = () =>{
 
                 FlagController.Instance.saveFlag(53,2);
 

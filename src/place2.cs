@@ -64,10 +64,10 @@ public class place2 : MonoBehaviour {
             }
         }
 
-        // destroyOnFinished is always true, so this handler is added on every StartPlace. Repeat
-        // visits therefore stack handlers, and all of them run when the animation finishes.
+        // destroyOnFinished is always true, so this handler is set on every StartPlace, in place of
+        // the one from an earlier visit.
         if (destroyOnFinished) {
-            this.onFinished += new OnFinished(() => {
+            this.onFinished = new OnFinished(() => {
                 // Setting flag 54 to 2 marks the animation as played. The handler then applies the
                 // same layout that StartPlace uses for state 2, so the screen matches on a later
                 // visit.
@@ -253,6 +253,7 @@ public class place2 : MonoBehaviour {
         this.StartCoroutine("StartDelay", 0.8f);
         WaitForSeconds wait = new WaitForSeconds(aniInterval);
         currentClip = 0;
+        spriteRenderer.sprite = tvClip[currentClip];
         while (true) {
             yield return wait;
             // 次のフレーム

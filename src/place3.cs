@@ -89,9 +89,8 @@ public class place3 : MonoBehaviour
         //アニメーション終了後してからのイベント
         if (destroyOnFinished)
         {
-            // Adds a handler on each StartPlace without removing old ones, so repeated visits
-            // stack handlers that all run when the animation ends.
-            onFinished += () =>
+            // Sets the handler on each StartPlace, in place of the one from an earlier visit.
+            onFinished = () =>
             {
                 // Flag 52 goes from 1 to 2 so the animation plays only once; later visits take the
                 // flag-2 branch.
