@@ -26,12 +26,12 @@ public class place11 : MonoBehaviour
     public void StartPlace() {
         // Resource paths follow roomBG/placeN/placeN for the background and placeNdiffK for
         // overlay K, so overlay K must sit at bgDiffs[K] in the inspector.
-        roombg = Resources.Load<Sprite> ("roomBG/place" + 11 + "/place" + 11);
+        roombg = Resources.Load<Sprite> ("roomBG/place11/place11");
         background.GetComponent<SpriteRenderer> ().sprite = roombg;
         // The loop is bounded by bgDiffsImg, so bgDiffs must hold at least three objects or this
         // throws.
         for (int i = 0; i < bgDiffsImg.Length; i++) {
-            var fileName = "roomBG/place" + 11 + "/place" + 11 + "diff" + i;
+            var fileName = "roomBG/place11/place11diff" + i;
             bgDiffsImg[i] = Resources.Load<Sprite> (fileName);
             bgDiffs [i].GetComponent<SpriteRenderer> ().sprite = bgDiffsImg[i];
         }

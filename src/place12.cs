@@ -24,10 +24,10 @@ public class place12 : MonoBehaviour
 
     //シーン開始時
     public void StartPlace() {
-        roombg = Resources.Load<Sprite> ("roomBG/place" + 12 + "/place" + 12);
+        roombg = Resources.Load<Sprite> ("roomBG/place12/place12");
         background.GetComponent<SpriteRenderer> ().sprite = roombg;
         for (int i = 0; i < bgDiffsImg.Length; i++) {
-            var fileName = "roomBG/place" + 12 + "/place" + 12 + "diff" + i;
+            var fileName = "roomBG/place12/place12diff" + i;
             bgDiffsImg[i] = Resources.Load<Sprite> (fileName);
             bgDiffs [i].GetComponent<SpriteRenderer> ().sprite = bgDiffsImg[i];
         }

@@ -25,10 +25,10 @@ public class place13 : MonoBehaviour
 
     //シーン開始時
     public void StartPlace() {
-        roombg = Resources.Load<Sprite> ("roomBG/place" + 13 + "/place" + 13);
+        roombg = Resources.Load<Sprite> ("roomBG/place13/place13");
         background.GetComponent<SpriteRenderer> ().sprite = roombg;
         for (int i = 0; i < bgDiffsImg.Length; i++) {
-            var fileName = "roomBG/place" + 13 + "/place" + 13 + "diff" + i;
+            var fileName = "roomBG/place13/place13diff" + i;
             bgDiffsImg[i] = Resources.Load<Sprite> (fileName);
             bgDiffs [i].GetComponent<SpriteRenderer> ().sprite = bgDiffsImg[i];
         }

@@ -20,7 +20,7 @@ public class place14 : MonoBehaviour
 
     //シーン開始時
     public void StartPlace() {
-        roombg = Resources.Load<Sprite> ("roomBG/place" + 14 + "/place" + 14);
+        roombg = Resources.Load<Sprite> ("roomBG/place14/place14");
         background.GetComponent<SpriteRenderer> ().sprite = roombg;
 
         placeObjects.SetActive (true);

@@ -29,10 +29,10 @@ public class place15 : MonoBehaviour
 
     //シーン開始時
     public void StartPlace() {
-        roombg = Resources.Load<Sprite> ("roomBG/place" + 15 + "/place" + 15);
+        roombg = Resources.Load<Sprite> ("roomBG/place15/place15");
         background.GetComponent<SpriteRenderer> ().sprite = roombg;
         for (int i = 0; i < bgDiffsImg.Length; i++) {
-            var fileName = "roomBG/place" + 15 + "/place" + 15 + "diff" + i;
+            var fileName = "roomBG/place15/place15diff" + i;
             bgDiffsImg[i] = Resources.Load<Sprite> (fileName);
         }
 

@@ -26,10 +26,10 @@ public class place16 : MonoBehaviour
 
     //シーン開始時
     public void StartPlace() {
-        roombg = Resources.Load<Sprite> ("roomBG/place" + 16 + "/place" + 16);
+        roombg = Resources.Load<Sprite> ("roomBG/place16/place16");
         background.GetComponent<SpriteRenderer> ().sprite = roombg;
         for (int i = 0; i < bgDiffsImg.Length; i++) {
-            var fileName = "roomBG/place" + 16 + "/place" + 16 + "diff" + i;
+            var fileName = "roomBG/place16/place16diff" + i;
             bgDiffsImg[i] = Resources.Load<Sprite> (fileName);
         }
 
