@@ -90,8 +90,7 @@ public void numpadOpen(int val){
 	if(val==4){
 		for(int i=0; i<numpadBtns.Length; i++)
 		{
-			string item2 = "dialogImg/numpadImg/numpadBtnEX" + (i+1);
-			btnImgs[i] = Resources.Load<Sprite>(item2);
+			btnImgs[i] = Resources.Load<Sprite>("dialogImg/numpadImg/numpadBtnEX" + (i+1));
 			numpadBtns[i].GetComponent<Image>().sprite = btnImgs[i];
 		}
 
@@ -99,8 +98,7 @@ public void numpadOpen(int val){
 
 		for(int i=0; i<numpadBtns.Length; i++)
 		{
-			string item2 = "dialogImg/numpadImg/numpadBtn" + i;
-			btnImgs[i] = Resources.Load<Sprite>(item2);
+			btnImgs[i] = Resources.Load<Sprite>("dialogImg/numpadImg/numpadBtn" + i);
 			numpadBtns[i].GetComponent<Image>().sprite = btnImgs[i];
 		}
 
@@ -108,8 +106,7 @@ public void numpadOpen(int val){
 
 	for(int i=0; i<dispNumImgs.Length; i++){
 
-		string item = "dialogImg/numpadImg/numpadNumDisp" + i;
-		dispNumImgs[i] = Resources.Load<Sprite>(item);
+		dispNumImgs[i] = Resources.Load<Sprite>("dialogImg/numpadImg/numpadNumDisp" + i);
 
 		}
 

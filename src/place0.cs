@@ -59,8 +59,7 @@ public delegate void OnFinished();
 
         for(int i=0; i<bgDiffsImg.Length; i++){
 
-			string item2 = "roomBG/place0/place0diff" + i;
-			bgDiffsImg[i] = Resources.Load<Sprite>(item2);
+			bgDiffsImg[i] = Resources.Load<Sprite>("roomBG/place0/place0diff" + i);
 			bgDiffs[i].GetComponent<SpriteRenderer>().sprite=bgDiffsImg[i];
 
 		}
@@ -75,8 +74,7 @@ public delegate void OnFinished();
 
 				for(int i=0; i<sofaClip.Length; i++){
 
-				string item4 = "aniFile/sofa/place0ani" + i;
-				sofaClip[i] = Resources.Load<Sprite>(item4);
+				sofaClip[i] = Resources.Load<Sprite>("aniFile/sofa/place0ani" + i);
 
 				}
 

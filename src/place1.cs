@@ -60,8 +60,7 @@ public delegate void OnFinished();
 
         for(int i=0; i<bgDiffsImg.Length; i++){
 
-			string item2 = "roomBG/place1/place1diff" + i;
-			bgDiffsImg[i] = Resources.Load<Sprite>(item2);
+			bgDiffsImg[i] = Resources.Load<Sprite>("roomBG/place1/place1diff" + i);
 			
 		}
 
@@ -77,8 +76,7 @@ public delegate void OnFinished();
 
 				for(int i=0; i<shelfClip.Length; i++){
 
-				string item4 = "aniFile/shelf/place1ani" + i;
-				shelfClip[i] = Resources.Load<Sprite>(item4);
+				shelfClip[i] = Resources.Load<Sprite>("aniFile/shelf/place1ani" + i);
 
 				}
 

@@ -45,8 +45,7 @@ public class place10 : MonoBehaviour {
 
         	for(int i=0; i<bgDiffsImg.Length; i++){
 
-			string item2 = "roomBG/place10/place10diff" + i;
-			bgDiffsImg[i] = Resources.Load<Sprite>(item2);
+			bgDiffsImg[i] = Resources.Load<Sprite>("roomBG/place10/place10diff" + i);
 			bgDiffs[i].GetComponent<SpriteRenderer>().sprite=bgDiffsImg[i];
 
 		}
