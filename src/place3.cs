@@ -329,10 +329,9 @@ public class place3 : MonoBehaviour
                         bgDiffs[6].SetActive(true);
                         break;
                     case 4:
-                        ItemController item = GameObject.Find("ItemBoxes").GetComponent<ItemController>();
                         // Item 10 is consumed only on the fourth tap; earlier taps leave it in the
                         // inventory.
-                        item.itemUse(10);
+                        GameObject.Find("ItemBoxes").GetComponent<ItemController>().itemUse(10);
                         bgDiffs[4].SetActive(false);
                         bgDiffs[5].SetActive(false);
                         bgDiffs[6].SetActive(false);

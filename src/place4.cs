@@ -111,10 +111,9 @@ public class place4 : MonoBehaviour
             if (GameObject.Find("ItemBoxes").GetComponent<ItemController>().selectedItemNo == 0)
             {
                 SoundController.Instance.PlaySE("key-in1");
-                ItemController item = GameObject.Find("ItemBoxes").GetComponent<ItemController>();
                 // The item is consumed before the flag is saved; both happen only when item 0 is
                 // selected.
-                item.itemUse(0);
+                GameObject.Find("ItemBoxes").GetComponent<ItemController>().itemUse(0);
                 placeFlagNo = 1;
                 FlagController.Instance.saveFlag(placeNo , placeFlagNo);
                 bgDiffs[0].SetActive(true);
