@@ -67,7 +67,7 @@ public class place2 : MonoBehaviour {
         // destroyOnFinished is always true, so this handler is set on every StartPlace, in place of
         // the one from an earlier visit.
         if (destroyOnFinished) {
-            this.onFinished = new OnFinished(() => {
+            onFinished = () => {
                 // Setting flag 54 to 2 marks the animation as played. The handler then applies the
                 // same layout that StartPlace uses for state 2, so the screen matches on a later
                 // visit.
@@ -89,7 +89,7 @@ public class place2 : MonoBehaviour {
                     bgDiffs[4].SetActive(true);
                 }
 
-            });
+            };
         }
 
         bgDiffs[0].GetComponent<SpriteRenderer>().sprite = bgDiffsImg[0];
@@ -273,14 +273,11 @@ public class place2 : MonoBehaviour {
         if (onFinished != null) {
             onFinished();
         }
-
-        yield break;
     }
 
     private IEnumerator StartDelay(float _val) {
         yield return new WaitForSeconds(_val);
         SoundController.Instance.PlaySE("fireworks2");
-        yield break;
     }
 
 }
