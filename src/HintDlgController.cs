@@ -93,7 +93,7 @@ public class HintDlgController : MonoBehaviour {
     public void closeHintDlg()
     {
 	// Also switches dialog mode off and re-enables the move buttons that initialSetUp disabled.
-	base.gameObject.SetActive(false);
+	gameObject.SetActive(false);
         GameObject.Find("GamesceneController").GetComponent<GamesceneController>().isDialogMode = false;
 		//ヒントを見終わったから、操作をもどすよ
 		for (int i = 0; i < mainUIManager.moveBtns.Length; i++) {
