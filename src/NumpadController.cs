@@ -202,9 +202,7 @@ public void numpadClose(){
 					}
 				}
 
-				// The count must equal the code length; if a code array changes length, the
-				// literal in each case has to change with it.
-				if( correct == 4 ){
+				if( correct == ansGimmick1.Length ){
 
 					FlagController.Instance.saveFlag(51,1);
 					hintDlgController.initHintstatus();
@@ -245,7 +243,7 @@ public void numpadClose(){
 					}
 				}
 
-				if( correct == 4 ){
+				if( correct == ansGimmick2.Length ){
 
 					FlagController.Instance.saveFlag(52,1);
 					hintDlgController.initHintstatus();
@@ -288,7 +286,7 @@ public void numpadClose(){
 					}
 				}
 
-				if( correct == 3 ){
+				if( correct == ansGimmick3.Length ){
 
 					FlagController.Instance.saveFlag(53,1);
 					hintDlgController.initHintstatus();
@@ -328,7 +326,7 @@ public void numpadClose(){
 					}
 				}
 
-				if( correct == 7 ){
+				if( correct == ansGimmick4.Length ){
 
 					FlagController.Instance.saveFlag(54,1);
 					hintDlgController.initHintstatus();
@@ -368,7 +366,7 @@ public void numpadClose(){
 					}
 				}
 
-				if( correct == 4 ){
+				if( correct == ansGimmick5.Length ){
 
 					FlagController.Instance.saveFlag(25,1);
 					hintDlgController.initHintstatus();
