@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Ask-for-hint dialog; _val is the language (0 Japanese, else English) and _val2 the gimmick
-/// number, or -1 for a failed ad load.
+/// Ask-for-hint dialog; _lang 0 is Japanese, else English, and _gimmickNo is -1 for a failed ad
+/// load.
 /// </summary>
 public class HintDlg1Controller : MonoBehaviour {
 
@@ -29,7 +29,7 @@ public class HintDlg1Controller : MonoBehaviour {
 
 
 	// Use this for initialization
-	public void initialSetUp(int _val,int _val2)
+	public void initialSetUp(int _lang,int _gimmickNo)
 	{
 		// Sprites are loaded on each open and released on close to keep them out of memory while
 		// hidden.
@@ -44,18 +44,18 @@ public class HintDlg1Controller : MonoBehaviour {
 		btnWatch.SetActive (false);
 		btnDWatch.SetActive (false);
 		btnClose.SetActive (false);
-		if (_val2 == -1) {
+		if (_gimmickNo == -1) {
 			btnClose.SetActive (true);
-			if (_val == 0) {
+			if (_lang == 0) {
 				textDlg.text = "広告の読み込みに失敗しました";
 				textDlg1Close.text = "閉じる";
 			} else {
 				textDlg.text = "Fail to load an ad.";
 				textDlg1Close.text = "Close";
 			}
-		} else if (_val2 == 6) {
+		} else if (_gimmickNo == 6) {
 			btnClose.SetActive (true);
-			if (_val == 0) {
+			if (_lang == 0) {
 				textDlg.text = "扉を開けて脱出しましょう！";
 				textDlg1Close.text = "閉じる";
 			} else {
@@ -65,7 +65,7 @@ public class HintDlg1Controller : MonoBehaviour {
 		} else {
 			btnWatch.SetActive (true);
 			btnDWatch.SetActive (true);
-			if (_val == 0) {
+			if (_lang == 0) {
 				textDlg.text = "ヒントを入手しますか？";
 				textWatch.text = "見る";
 				textDontwatch.text = "やめておく";
@@ -77,9 +77,9 @@ public class HintDlg1Controller : MonoBehaviour {
 		}
 	}
 
-	public void openDlg1(int _val,int _val2)
+	public void openDlg1(int _lang,int _gimmickNo)
 	{
-		initialSetUp (_val, _val2);
+		initialSetUp (_lang, _gimmickNo);
 		//ダイアログを表示
 		this.gameObject.SetActive(true);
 	}
