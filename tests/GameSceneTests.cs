@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7 to 18: the game scene's parts, sound and animation.
+// The game scene's parts, sound and animation.
 public class GameSceneTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using ChartboostSDK;
 using Xunit;
 
-// Job 13: hints through the rewarded video.
+// Hints through the rewarded video.
 public class HintTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Jobs 19 to 31: the places and their puzzles.
+// The places and their puzzles.
 public class PlaceTests
 {
     [Fact]

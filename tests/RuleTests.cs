@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The whole game, and the rules, branches and error paths the jobs rest on.
+// The whole game, and the rules, branches and error paths the game rests on.
 public class RuleTests
 {
     private const string Keypad0 = "send FlagController saveFlag 4 1\nclick place0Tap0\nclick place4Tap0\n";

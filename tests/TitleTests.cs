@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 6: start and title.
+// Start and title.
 public class TitleTests
 {
     [Fact]
